@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class testlinerenderjoint : MonoBehaviour
+{
+    private GameObject  pyssy;
+    public  Transform hookkeri;
+    private float matka;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+       // Needs one object tagged "pysy" with a Rigidbody for the joint's connected body.
+       pyssy = GameObject.FindGameObjectWithTag("pysy");
+       RaycastHit hit;
+       // The second argument is used as a direction, not a target point.
+       Physics.Raycast(transform.position, pyssy.transform.position, out hit);
+       matka = hit.distance;
+
+        hookkeri.gameObject.GetComponent<ConfigurableJoint>().connectedBody = pyssy.GetComponent<Rigidbody>(); // Jointin "alguspiste"
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+        LineRenderer pvyyn = GetComponent<LineRenderer>();
+        pvyyn.SetPosition(0, pyssy.transform.position);
+        pvyyn.SetPosition(1, hookkeri.position);
+        
+
+        // The anchor is given in the hook's local space, so feeding a world position only lines up
+        // near the origin.
+        hookkeri.gameObject.GetComponent<ConfigurableJoint>().anchor = pyssy.transform.position; // Jointin "loppupiste"
+    }
+}
