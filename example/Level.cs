@@ -133,6 +133,7 @@ public class Level
             TimerStartAndStop startAndStop = trigger.AddComponent<TimerStartAndStop>();
             startAndStop.TriggerStartsTimer = trigger == level.startTrigger;
             startAndStop.Timer = level.timer;
+            startAndStop.UIManager = ui;
         }
         return level;
     }

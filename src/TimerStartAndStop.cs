@@ -4,6 +4,7 @@ public class TimerStartAndStop : MonoBehaviour
 {
     public bool TriggerStartsTimer;
     public GameObject Timer;
+    public GameObject UIManager;
 
     // Start is called before the first frame update
     void Start()
@@ -30,6 +31,7 @@ public class TimerStartAndStop : MonoBehaviour
             else
             {
             Timer.GetComponent<Timer>().SetTimer(false);
+            UIManager.GetComponent<UIManager>().GoalReached();
             }
         }
     }

@@ -25,9 +25,8 @@ public class UIManager : MonoBehaviour
         Cursor.visible = true;
         EndUI.SetActive(true);
         EndPlayerTime.GetComponent<Text>().text = string.Format("{0:0}:{1:00}", Timer.GetComponent<Timer>().minutes, Timer.GetComponent<Timer>().seconds);
-        // With no stored score GetFloat returns 0, so no run time beats it and "New Highscore!"
-        // never shows until a value exists.
-        if (Timer.GetComponent<Timer>().PlayerTime < PlayerPrefs.GetFloat("Highscore"))
+        // With no stored score any run time beats it, so the first run is a new highscore.
+        if (Timer.GetComponent<Timer>().PlayerTime < PlayerPrefs.GetFloat("Highscore", float.MaxValue))
         {
             EndBestTime.GetComponent<Text>().text = "New Highscore!";
             PlayerPrefs.SetFloat("Highscore", Timer.GetComponent<Timer>().PlayerTime);
