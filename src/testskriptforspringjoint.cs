@@ -56,7 +56,7 @@ public class testskriptforspringjoint : MonoBehaviour
                 {
                     // The free body is moved to the hit point first, then the joint switches to
                     // it, so the swing never attaches to a stale position.
-                    springyks.GetComponent<Rigidbody>().position = hookPos;
+                    springkaks.GetComponent<Rigidbody>().position = hookPos;
                     heiluri.GetComponent<SpringJoint>().connectedBody = springkaks.GetComponent<Rigidbody>();
                     heiluri.GetComponent<SpringJoint>().anchor = new Vector3(0f, 0.5f, 0);
                     yes = false;
@@ -66,7 +66,7 @@ public class testskriptforspringjoint : MonoBehaviour
                 }
                 else if (yes == false)
                 {
-                    springkaks.GetComponent<Rigidbody>().position = hookPos;
+                    springyks.GetComponent<Rigidbody>().position = hookPos;
                     heiluri.GetComponent<SpringJoint>().connectedBody = springyks.GetComponent<Rigidbody>();
                     heiluri.GetComponent<SpringJoint>().anchor = new Vector3(0f, 0.5f, 0);
                     yes = true;
