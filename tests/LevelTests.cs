@@ -20,5 +20,7 @@ public class LevelTests
         Level.Hold(KeyCode.W, 3f);
         Assert.Equal(level.pysy.transform, level.hookkohta.transform.parent);
         Assert.NotEqual("0:00", level.timer.GetComponent<Text>().text);
+        Assert.True(level.endUI.activeSelf);
+        Assert.Equal(level.timer.GetComponent<Text>().text, level.endPlayerTime.GetComponent<Text>().text);
     }
 }

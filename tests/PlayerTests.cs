@@ -25,17 +25,18 @@ public class PlayerTests
         Engine.Frames(0.2f);
         Level.Hold(KeyCode.D, 0.5f);
         Assert.InRange(Body.position.x, 2.2f, 2.6f);
+        level.player.transform.rotation = Quaternion.Euler(0, 90, 0);
         Level.Hold(KeyCode.W, 0.1f);
-        Assert.Equal(5, Body.velocity.z, 1);
+        Assert.Equal(5, Body.velocity.x, 1);
         Level.Press(KeyCode.Space);
         Engine.Frame();
         Assert.True(Body.velocity.y > 0.5f);
 
         Body.position = new Vector3(0, 10, 0);
         Engine.Frame();
-        float before = Body.velocity.z;
+        float before = Body.velocity.x;
         Level.Hold(KeyCode.W, 0.02f);
-        Assert.Equal(Joint.verticalswing * 0.4f * 0.02f, Body.velocity.z - before, 3);
+        Assert.Equal(Joint.verticalswing * 0.4f * 0.02f, Body.velocity.x - before, 3);
     }
 
     [Fact]
@@ -112,13 +113,15 @@ public class PlayerTests
     }
 
     [Fact]
-    public void InClickAndHoldModeLettingGoOfFire1ReleasesAndJumpDoesNot()
+    public void InClickAndHoldModeLettingGoOfFire1ReleasesAndJumpNeitherReleasesNorJumps()
     {
         level.pauseMenu.GetComponent<PauseMenu>().ClickAndHold = true;
         Input.Hold(KeyCode.Mouse0);
         Engine.Frames(3f);
         Level.Press(KeyCode.Space);
+        Engine.Frame();
         Assert.True(Joint.enabled);
+        Assert.True(Body.velocity.y < 0.5f);
         Input.Release(KeyCode.Mouse0);
         Engine.Frame();
         Assert.True(HookHome);
