@@ -37,15 +37,11 @@ public class PlayerMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // GetButtonDown is true only on the press frame, so the flag lasts until the next Update
-        // and a physics step must run in between for the jump to apply.
+        // GetButtonDown is true only on the press frame, so the flag keeps the press until the
+        // next physics step uses it.
         if (Input.GetButtonDown("Jump"))
         {
             jumping = true;
-        }
-        else
-        {
-            jumping = false;
         }
 
         // Grounded needs both a hit within 1.3 units and a collision reported since the last miss,
@@ -87,6 +83,7 @@ public class PlayerMovement : MonoBehaviour
         }
         if (jumping == true)
         {
+            jumping = false;
             float distToGround = 1.2f;
             // This ray is shorter than the grounded check, and jumping requires the joint to be
             // disabled.

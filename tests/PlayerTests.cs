@@ -31,6 +31,13 @@ public class PlayerTests
         Level.Press(KeyCode.Space);
         Engine.Frame();
         Assert.True(Body.velocity.y > 0.5f);
+        Engine.Frames(1f);
+        Input.Hold(KeyCode.Space);
+        Engine.Frame(false);
+        Input.Release(KeyCode.Space);
+        Engine.Frame(false);
+        Engine.Frame();
+        Assert.True(Body.velocity.y > 0.5f);
 
         Body.position = new Vector3(0, 10, 0);
         Engine.Frame();

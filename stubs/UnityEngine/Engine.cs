@@ -36,8 +36,9 @@ namespace UnityEngine
             return g;
         }
 
-        // One frame of a fixed 0.02 s.
-        public static void Frame()
+        // One frame of a fixed 0.02 s; with a frame rate above the physics rate, some frames run
+        // no physics step.
+        public static void Frame(bool physicsStep = true)
         {
             Input.NextFrame();
             Time.deltaTime = 0.02f * Time.timeScale;
@@ -52,7 +53,7 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start");
             }
-            if (Time.timeScale > 0)
+            if (physicsStep && Time.timeScale > 0)
             {
                 Broadcast("FixedUpdate");
                 Physics.Step(Time.deltaTime);
