@@ -102,7 +102,7 @@ public class raycastshoot : MonoBehaviour
             
             pleijjeri.transform.position = Vector3.MoveTowards(pleijjeri.transform.position, hookPos, .2f);
             if (hookkohta.GetComponent<SpringJoint>() != null) {
-                hookkohta.GetComponent<SpringJoint>().anchor = hookPos;
+                hookkohta.GetComponent<SpringJoint>().anchor = hookkohta.transform.InverseTransformPoint(hookPos);
             }
 
         }

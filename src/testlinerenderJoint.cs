@@ -29,8 +29,7 @@ public class testlinerenderjoint : MonoBehaviour
         pvyyn.SetPosition(1, hookkeri.position);
         
 
-        // The anchor is given in the hook's local space, so feeding a world position only lines up
-        // near the origin.
-        hookkeri.gameObject.GetComponent<ConfigurableJoint>().anchor = pyssy.transform.position; // Jointin "loppupiste"
+        // The anchor is given in the hook's local space, so the gun's position is turned into it.
+        hookkeri.gameObject.GetComponent<ConfigurableJoint>().anchor = hookkeri.InverseTransformPoint(pyssy.transform.position); // Jointin "loppupiste"
     }
 }

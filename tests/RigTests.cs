@@ -55,6 +55,7 @@ public class RigTests
         Assert.Equal(new[] { pysy.transform.position, hook.transform.position }, line.positions);
         Level.Hold(KeyCode.Mouse0, 0.5f);
         Assert.Equal(0, player.transform.position.z, 3);
+        Assert.Equal(Vector3.zero, hook.GetComponent<SpringJoint>().anchor);
         Level.Press(KeyCode.Space);
         Assert.Null(hook.GetComponent<SpringJoint>());
         Assert.Equal(pysy.transform, hook.transform.parent);
@@ -119,5 +120,6 @@ public class RigTests
         Assert.Equal(new[] { gun.transform.position, hook.transform.position }, line.positions);
         Assert.Equal(new[] { gun.transform.position, hook.transform.position }, jointLine.positions);
         Assert.Equal(gun.GetComponent<Rigidbody>(), hook.GetComponent<ConfigurableJoint>().connectedBody);
+        Assert.Equal(new Vector3(3, 3, 3), hook.GetComponent<ConfigurableJoint>().anchor);
     }
 }

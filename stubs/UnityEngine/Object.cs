@@ -164,16 +164,13 @@ namespace UnityEngine
         public Vector3 position
         {
             get => parent == null ? localPosition : parent.position + parent.rotation * Vector3.Scale(parent.lossyScale, localPosition);
-            set
-            {
-                if (parent == null)
-                {
-                    localPosition = value;
-                    return;
-                }
-                Vector3 v = Quaternion.Inverse(parent.rotation) * (value - parent.position), s = parent.lossyScale;
-                localPosition = new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
-            }
+            set => localPosition = parent == null ? value : parent.InverseTransformPoint(value);
+        }
+
+        public Vector3 InverseTransformPoint(Vector3 position)
+        {
+            Vector3 v = Quaternion.Inverse(rotation) * (position - this.position), s = lossyScale;
+            return new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
         }
 
         public Quaternion rotation
