@@ -60,8 +60,8 @@ public class spinnerScript : MonoBehaviour
 
 
 
-        // Every spinning step also adds an upward push and re-enables gravity here.
-        if (spinned)
+        // The first step after spinning adds an upward push and re-enables gravity here.
+        if (spinned && !spinnering)
         {
 
             GetComponent<Rigidbody>().AddForce(playeri.transform.up * 50f);
