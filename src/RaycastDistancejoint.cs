@@ -271,6 +271,7 @@ public class RaycastDistancejoint : MonoBehaviour
                 if (hit.collider == null)
                 {
                 ReleaseHook();
+                return;
                  } 
                 if (hit.collider.tag == "spinner")
                 {

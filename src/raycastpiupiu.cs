@@ -78,8 +78,8 @@ public class raycastpiupiu : MonoBehaviour
             {
                 // Moves 0.25 units per frame, so pull speed depends on the frame rate.
                 pleijjeri.transform.position = Vector3.MoveTowards(pleijjeri.transform.position, hookkikohta.transform.position, 0.25f); // pull pleijjeri NEW! HAH
-                // The force points along the hook's world position, not from player to hook.
-                pleijjeri.GetComponent<Rigidbody>().AddForce(hookkikohta.transform.position * (Time.deltaTime * 1.2f));
+                // The force points from the player to the hook.
+                pleijjeri.GetComponent<Rigidbody>().AddForce((hookkikohta.transform.position - pleijjeri.transform.position) * (Time.deltaTime * 1.2f));
             }
 
 

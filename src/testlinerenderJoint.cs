@@ -12,8 +12,8 @@ public class testlinerenderjoint : MonoBehaviour
        // Needs one object tagged "pysy" with a Rigidbody for the joint's connected body.
        pyssy = GameObject.FindGameObjectWithTag("pysy");
        RaycastHit hit;
-       // The second argument is used as a direction, not a target point.
-       Physics.Raycast(transform.position, pyssy.transform.position, out hit);
+       // The second argument is a direction, so it is taken from here toward the gun.
+       Physics.Raycast(transform.position, pyssy.transform.position - transform.position, out hit);
        matka = hit.distance;
 
         hookkeri.gameObject.GetComponent<ConfigurableJoint>().connectedBody = pyssy.GetComponent<Rigidbody>(); // Jointin "alguspiste"

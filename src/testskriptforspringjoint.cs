@@ -90,7 +90,7 @@ public class testskriptforspringjoint : MonoBehaviour
                 RaycastHit hit;
                 // GetKeyUp is rarely true on a frame where GetKey still holds, so this branch
                 // seldom runs.
-                if (Physics.Raycast(new Ray(transform.position, springyks.transform.position), out hit) && Input.GetKeyUp(KeyCode.N))
+                if (Physics.Raycast(new Ray(transform.position, springyks.transform.position - transform.position), out hit) && Input.GetKeyUp(KeyCode.N))
                 {
 
                     var spring = heiluri.GetComponent<SpringJoint>().connectedAnchor;
@@ -102,7 +102,7 @@ public class testskriptforspringjoint : MonoBehaviour
             {
                 transform.position = Vector3.MoveTowards(transform.position, springkaks.transform.position, 0.2f);
                 RaycastHit hit;
-                if (Physics.Raycast(new Ray(transform.position, springyks.transform.position), out hit) && Input.GetKeyUp(KeyCode.N))
+                if (Physics.Raycast(new Ray(transform.position, springkaks.transform.position - transform.position), out hit) && Input.GetKeyUp(KeyCode.N))
                 {
                     heiluri.GetComponent<SpringJoint>().connectedAnchor = new Vector3(0f, -hit.distance, 0f);
                 }             
