@@ -24,9 +24,9 @@ public class testlinerenderjoint : MonoBehaviour
     void Update()
     {
         
-        LineRenderer pvyyn = GetComponent<LineRenderer>();
-        pvyyn.SetPosition(0, pyssy.transform.position);
-        pvyyn.SetPosition(1, hookkeri.position);
+        LineRenderer line = GetComponent<LineRenderer>();
+        line.SetPosition(0, pyssy.transform.position);
+        line.SetPosition(1, hookkeri.position);
         
 
         // The anchor is given in the hook's local space, so the gun's position is turned into it.
