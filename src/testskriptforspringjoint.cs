@@ -9,7 +9,7 @@ public class testskriptforspringjoint : MonoBehaviour
     public GameObject springyks;
     public GameObject springkaks;
     public GameObject heiluri;
-    bool yes;
+    bool springyksConnected;
     float shootCD;
     Vector3 hookPos;
     LineRenderer lineRenderer;
@@ -19,9 +19,8 @@ public class testskriptforspringjoint : MonoBehaviour
     void Start()
     {
         
-        // yes true means springyks is the current hook end; each shot moves the other body and
-        // flips this.
-        yes = true;
+        // springyks is the current hook end at first; each shot moves the other body and flips this.
+        springyksConnected = true;
         lineRenderer = heiluri.GetComponent<LineRenderer>();
         // Until the first shot the rope's far end sits on heiluri itself, so the line draws with
         // zero length.
@@ -52,24 +51,24 @@ public class testskriptforspringjoint : MonoBehaviour
             }
             if (shootCD <= 0)
             {
-                if (yes == true)
+                if (springyksConnected == true)
                 {
                     // The free body is moved to the hit point first, then the joint switches to
                     // it, so the swing never attaches to a stale position.
                     springkaks.GetComponent<Rigidbody>().position = hookPos;
                     heiluri.GetComponent<SpringJoint>().connectedBody = springkaks.GetComponent<Rigidbody>();
                     heiluri.GetComponent<SpringJoint>().anchor = new Vector3(0f, 0.5f, 0);
-                    yes = false;
+                    springyksConnected = false;
                     // One second between shots.
                     shootCD = 1;
                     lineRenderer.SetPosition(1, springkaks.transform.position);
                 }
-                else if (yes == false)
+                else if (springyksConnected == false)
                 {
                     springyks.GetComponent<Rigidbody>().position = hookPos;
                     heiluri.GetComponent<SpringJoint>().connectedBody = springyks.GetComponent<Rigidbody>();
                     heiluri.GetComponent<SpringJoint>().anchor = new Vector3(0f, 0.5f, 0);
-                    yes = true;
+                    springyksConnected = true;
                     shootCD = 1;
                     lineRenderer.SetPosition(1, springyks.transform.position);
                 }
@@ -82,7 +81,7 @@ public class testskriptforspringjoint : MonoBehaviour
             
         if (Input.GetKey(KeyCode.N))
         {
-            if (yes == true)
+            if (springyksConnected == true)
             {
                 // MoveTowards steps at most 0.2 units per frame, so pull speed depends on frame
                 // rate.
@@ -98,7 +97,7 @@ public class testskriptforspringjoint : MonoBehaviour
                 }
             }
                     
-            else if (yes == false)
+            else if (springyksConnected == false)
             {
                 transform.position = Vector3.MoveTowards(transform.position, springkaks.transform.position, 0.2f);
                 RaycastHit hit;
