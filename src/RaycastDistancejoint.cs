@@ -198,7 +198,7 @@ public class RaycastDistancejoint : MonoBehaviour
         // once per hook cycle; ReleaseHook clears the flag so it can fire again.
         if(isGrounded && !vauhtiTimeRESET && hookkohta.transform.parent != null) {
             vauhtiAika = 1;
-            maxVeto = 1;
+            maxVeto = maxVetoPoweri;
             vauhtiTimeRESET = true;
             
         }
